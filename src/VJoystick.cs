@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
 using UnityEngine.EventSystems;
 using UniRx;
-using DG.Tweening;
 
 /// <summary>
 /// Virtual stick that feeds two CrossPlatformInputManager axes; with IsSlider it also latches one

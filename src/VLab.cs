@@ -1,4 +1,3 @@
-using MaxyGames;
 using UnityEngine;
 
 public class VLab : MonoBehaviour

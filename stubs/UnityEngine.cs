@@ -116,6 +116,7 @@ namespace UnityEngine
         public static Vector2 down => new Vector2(0, -1);
         public static Vector2 up => new Vector2(0, 1);
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
+        public override string ToString() => $"({x:0.##}, {y:0.##})";
     }
 
     public record struct Vector3(float x, float y, float z)
@@ -131,6 +132,7 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
+        public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
     }
 
     // Unity's Euler order (z, then x, then y) is System.Numerics' roll, pitch, yaw.

@@ -11,6 +11,7 @@ var stick = Scene.Joystick();
 Scene.Touch(stick, new Vector2(300, 300), new Vector2(380, 340));
 Console.WriteLine($"1. Stick: touch (300, 300), drag to (380, 340): {Axes()}");
 stick.OnPointerUp(new PointerEventData());
+Console.WriteLine($"   release: {Axes()}");
 
 stick.IsSlider = true;
 Scene.Touch(stick, new Vector2(300, 300), new Vector2(240, 310));

@@ -141,9 +141,9 @@ public class VJoystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, 
         directionV2 = Vector2.zero;
         stickRect.localPosition = Vector3.zero;
         
-        // Axes are zeroed here only when IsReturnMove is false. Otherwise they keep the last drag
+        // Axes are zeroed here only when IsReturnMove is true. Otherwise they keep the last drag
         // value after release.
-        if (!IsReturnMove)
+        if (IsReturnMove)
         {
             UpdateVirtualAxes(stickRect.localPosition);
         }

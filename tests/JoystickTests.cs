@@ -91,9 +91,9 @@ public class JoystickTests : IDisposable
 	}
 
 	[Theory]
-	[InlineData(true, 0.8)]
-	[InlineData(false, 0)]
-	public void ReleaseRecentresAndZeroesTheAxesOnlyWithoutIsReturnMove(bool isReturnMove, double horizontal)
+	[InlineData(true, 0)]
+	[InlineData(false, 0.8)]
+	public void ReleaseRecentresAndZeroesTheAxesOnlyWithIsReturnMove(bool isReturnMove, double horizontal)
 	{
 		stick.IsReturnMove = isReturnMove;
 		stick.IsFade = true;

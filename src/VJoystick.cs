@@ -93,13 +93,13 @@ public class VJoystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, 
     {
         Vector3 newPos = Vector3.zero;
         
-        // k turns screen pixels into canvas units. The offset is measured from the back stick
-        // position and truncated to whole units.
-        int value = (int)(eventData.position.x * k - m_StartPosBackStick.x);
+        // pixelToCanvas turns screen pixels into canvas units. The offset is measured from the back
+        // stick position and truncated to whole units.
+        int value = (int)(eventData.position.x * pixelToCanvas - m_StartPosBackStick.x);
         value = Mathf.Clamp(value, -MovementRange, MovementRange);
         newPos.x = value;
 
-        value = (int)(eventData.position.y * k - m_StartPosBackStick.y);
+        value = (int)(eventData.position.y * pixelToCanvas - m_StartPosBackStick.y);
         value = Mathf.Clamp(value, -MovementRange, MovementRange);
         newPos.y = value;
 
@@ -118,7 +118,7 @@ public class VJoystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, 
         {
             // A floating stick moves under the touch, and that spot becomes the origin for later
             // drags.
-            backStickRect.anchoredPosition3D = eventData.position * k;
+            backStickRect.anchoredPosition3D = eventData.position * pixelToCanvas;
             m_StartPosBackStick = backStickRect.anchoredPosition3D;
         }
 
@@ -155,7 +155,7 @@ public class VJoystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, 
         }
     }
     //----------------------------------------------
-    float k;
+    float pixelToCanvas;
     //----------------------------------------------
     void Start()
     {
@@ -168,7 +168,7 @@ public class VJoystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, 
         m_StartPosStick = Vector3.zero;
         m_StartPosBackStick = backStickRect.anchoredPosition3D;
 
-        k = canvas.GetComponent<RectTransform>().rect.height / camera.pixelHeight;
+        pixelToCanvas = canvas.GetComponent<RectTransform>().rect.height / camera.pixelHeight;
     }
     //----------------------------------------------
     void OnEnable()
@@ -191,9 +191,9 @@ public class VJoystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, 
         m_VerticalVirtualAxis = new CrossPlatformInputManager.VirtualAxis(verticalAxisName);
         CrossPlatformInputManager.RegisterVirtualAxis(m_VerticalVirtualAxis);
 
-        // OnEnable runs before Start, so k is set before any pointer event. Each re-enable also
-        // picks up a changed screen height.
-        k = canvas.GetComponent<RectTransform>().rect.height / camera.pixelHeight;
+        // OnEnable runs before Start, so pixelToCanvas is set before any pointer event. Each
+        // re-enable also picks up a changed screen height.
+        pixelToCanvas = canvas.GetComponent<RectTransform>().rect.height / camera.pixelHeight;
     }
     //----------------------------------------------
     public void Reset()

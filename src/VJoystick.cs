@@ -105,8 +105,7 @@ public class VJoystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, 
 
         // The per-axis clamp allows a square; ClampMagnitude trims its corners to a circle of
         // radius MovementRange, so (100,100) becomes about (70.7,70.7).
-        Vector3 delta = new Vector3(m_StartPosStick.x + newPos.x, m_StartPosStick.y + newPos.y, m_StartPosStick.z + newPos.z);
-        stickRect.localPosition = Vector3.ClampMagnitude(delta, MovementRange);
+        stickRect.localPosition = Vector3.ClampMagnitude(m_StartPosStick + newPos, MovementRange);
 
         UpdateVirtualAxes(stickRect.localPosition);
     }

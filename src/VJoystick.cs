@@ -51,9 +51,9 @@ public class VJoystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, 
         // is negated here and negated back when the axes are updated.
         delta /= MovementRange;
         
-            // Left and right are tested before down and up, so a diagonal past the threshold on
-            // both axes picks left or right.
-            if (IsSlider && !isSelectDirection.Value) {
+        // Left and right are tested before down and up, so a diagonal past the threshold on
+        // both axes picks left or right.
+        if (IsSlider && !isSelectDirection.Value) {
             if (-delta.x <= -sensitivitySwype) {
                 directionV2 = Vector2.left;
             } else if (-delta.x >= sensitivitySwype) {
@@ -81,7 +81,7 @@ public class VJoystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, 
             {
                 delta.x = delta.x >= sensitivityTurn ? delta.x - sensitivityTurn : delta.x;
                 delta.x = delta.x <= -sensitivityTurn ? delta.x + sensitivityTurn : delta.x;
-                delta.x = delta.x * delta.x * (delta.x < 0 ? -1 : 1); // kvadratic
+                delta.x = delta.x * delta.x * (delta.x < 0 ? -1 : 1); // quadratic
             }
         }
 

@@ -22,9 +22,9 @@ public class Weapon : MonoBehaviour
 	public bool isFireEffect = true;
 
 
-	public void Init(Tank prsn)
+	public void Init(Tank owner)
 	{
-		tank = prsn;
+		tank = owner;
 	}
 
 	public void Fire()

@@ -58,7 +58,7 @@ public class Weapon : MonoBehaviour
 
 	private Bullet InstaBullet(GameObject prefab, Transform path, Vector3 position)
 	{
-		GameObject obj =  (GameObject) GameObject.Instantiate(prefab);
+		GameObject obj = GameObject.Instantiate(prefab);
 		obj.transform.parent = path;
 		obj.transform.position = position;
 		obj.transform.rotation = trunkTrans.rotation;

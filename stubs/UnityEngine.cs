@@ -9,9 +9,9 @@ namespace UnityEngine
 	public class Object
 	{
 		// A copy of a GameObject with a copy of each component, each pointing at the copy.
-		public static Object Instantiate(Object original)
+		public static T Instantiate<T>(T original) where T : Object
 		{
-			var source = (GameObject)original;
+			var source = original as GameObject;
 			var copy = new GameObject { layer = source.layer };
 			copy.transform.position = source.transform.position;
 			copy.transform.rotation = source.transform.rotation;
@@ -21,7 +21,7 @@ namespace UnityEngine
 				clone.gameObject = copy;
 				copy.components.Add(clone);
 			}
-			return copy;
+			return copy as T;
 		}
 	}
 

@@ -1,5 +1,5 @@
-// The start: plays the engine's part (builds the scene objects, sets the fields that the inspector
-// would set, sends the engine's messages and pointer events) and runs each feature once.
+// Plays the engine's part (builds the scene objects, sets the fields that the inspector would set,
+// sends the engine's messages and pointer events) and runs each feature once.
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
